@@ -1305,9 +1305,7 @@ namespace WpfApplication1
         {
             // LogListのスクロールコントロールを取得しなおす
             ScrollViewer SV = ItemsControlUtil.GetScrollViewer(LogList);
-            // This checks the field kept from before and not the new SV, so a null SV is still
-            // stored and then dereferenced.
-            if (LogListScrollViewer == null)
+            if (SV == null)
             {
                 // 全てのUnitLogのスクロールview(スクロールコントロール?)が見つからないとき
                 CalWindow.Text = "SVNF NtoS";
