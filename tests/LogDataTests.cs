@@ -30,6 +30,7 @@ namespace WpfApplication1.Tests
             log.AddOperator("-");
 
             Assert.Equal("7 - ", log[0].LogRecLine);
+            Assert.Equal(7m, log[0].ResultSave);
         }
 
         [Theory]

@@ -114,6 +114,7 @@ namespace WpfApplication1
             var v = new LogRec();
 
             v.LogRecLine = this[0].LogRecLine;
+            v.ResultSave = this[0].ResultSave;
 
             string st = "+-/* ";
             // Strips any earlier trailing operator and spaces so a second operator key replaces
@@ -134,6 +135,7 @@ namespace WpfApplication1
             // Extends the newest line without touching ResultSave, which keeps the last stored
             // result.
             v.LogRecLine = this[0].LogRecLine;
+            v.ResultSave = this[0].ResultSave;
             v.LogRecLine += numconvert(operand, commaedit);
             SetItem(0, v);
         }
