@@ -689,6 +689,11 @@ namespace WpfApplication1
             // 小数部が"0"の列が続く限り除去する。桁数を限界の数値を使わないようにして、上の不具合を解消する
             string buf2 = System.Text.RegularExpressions.Regex.Replace(buf, "0+$", "");
 
+            // The placed value's fraction digits set Decimalplace as if typed, so +/-, "," and
+            // backspace redraw it through DisplayOperand without losing the fraction.
+            int digits = 15 - (buf.Length - buf2.Length);
+            Decimalplace = (digits == 0) ? 0 : digits + 1;
+
             CalWindow.Foreground = this.CalWindowDefalutColor;
             CalWindow.Text = buf2;
         }
