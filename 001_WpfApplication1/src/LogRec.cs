@@ -104,6 +104,8 @@ namespace WpfApplication1
             // lose its digits too.
             s = s.TrimEnd('0');
             s = s.TrimEnd('.');
+            // F15 writes the current culture's separator, which may be a comma.
+            s = s.TrimEnd(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.ToCharArray());
 
             return s;
         }
