@@ -21,7 +21,7 @@ namespace WpfApplication1
 
         public override string ToString()
         {
-            return LogRecLine.ToString();
+            return LogRecLine;
         }
     }
 

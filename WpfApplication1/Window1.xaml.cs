@@ -1146,8 +1146,8 @@ namespace WpfApplication1
                 // ログモードを計算ログ表示へ切り替える
                 LogList.SetBinding(ItemsControl.ItemsSourceProperty, BindingLogDataCalc);
 
-                MemoryModeIndicator.Foreground = (Brush)Brushes.Transparent;
-                MemoryModeIndicator.Background = (Brush)Brushes.Transparent;
+                MemoryModeIndicator.Foreground = Brushes.Transparent;
+                MemoryModeIndicator.Background = Brushes.Transparent;
                
                 this.LogFlag = LOGKIND.CALC;            
             }
@@ -1528,16 +1528,16 @@ namespace WpfApplication1
 
                 ((Path)Small_button.Content).Fill = (Brush)this.Resources["GeometryDisableBrush"];
                 ((Path)Minmize_button.Content).Fill = (Brush)this.Resources["GeometryDisableBrush"];
-                ((Path)Minmize_button.Content).Stroke = (Brush)Brushes.DarkGray;
+                ((Path)Minmize_button.Content).Stroke = Brushes.DarkGray;
                 ((Path)PushPin_button.Content).Fill = (Brush)this.Resources["GeometryDisableBrush"];
 
                 Small_button.Style = (Style)this.Resources["DisableButton"];
-                Small_button_Path.Stroke = (Brush)Brushes.Gray;
+                Small_button_Path.Stroke = Brushes.Gray;
                 Minmize_button.Style = (Style)this.Resources["DisableButton"];
                 PushPin_button.Style = (Style)this.Resources["DisableButton"];
-                PushiPin_button_Path.Stroke = (Brush)Brushes.Gray;
+                PushiPin_button_Path.Stroke = Brushes.Gray;
 
-                DisplayRowWindow.Stroke = (Brush)Brushes.Black;
+                DisplayRowWindow.Stroke = Brushes.Black;
             }
         }
 
