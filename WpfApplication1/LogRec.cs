@@ -100,8 +100,7 @@ namespace WpfApplication1
             }
 
             // Fixed 15-place formatting pads with zeros; trimming them and then a bare '.' turns
-            // 12.500000000000000 into 12.5 and 3.000000000000000 into 3. A zero integer part would
-            // lose its digits too.
+            // 12.500000000000000 into 12.5 and 3.000000000000000 into 3.
             s = s.TrimEnd('0');
             s = s.TrimEnd('.');
             // F15 writes the current culture's separator, which may be a comma.
